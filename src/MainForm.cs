@@ -781,7 +781,7 @@ namespace _renrotia
             {
                 s = s.Trim(new char[] { ' ', '\r', '\n', '\t' });
             }
-            if (s.Length < min_length || s.Length > max_length || s.All(c => allowed_chars.IndexOf(c) == -1))
+            if (s.Length < min_length || s.Length > max_length || s.Any(c => allowed_chars.IndexOf(c) == -1))
             {
                 box.BackColor = Color.Salmon;
             }
@@ -829,7 +829,7 @@ namespace _renrotia
         }
         private bool TextBoxValidateIPMask(bool commit, Object sender, EventArgs e)
         {
-            TextBoxWithIPParameters box = (TextBoxWithIPParameters)sender;
+            TextBoxWithIPMaskParameters box = (TextBoxWithIPMaskParameters)sender;
             int row = tablepanel.GetRowFromControl(box);
             Label label = (Label)tablepanel.GetControlFromPosition(0, row);
             string name = label.Text;
@@ -850,15 +850,15 @@ namespace _renrotia
             {
                 return false;
             }
-            uint tempmask = ((uint)element[0] << 24) + ((uint)element[0] << 16) + ((uint)element[0] << 8) + element[0];
-            tempmask = 1u - tempmask;
+            uint tempmask = ((uint)element[0] << 24) + ((uint)element[1] << 16) + ((uint)element[2] << 8) + element[3];
+            tempmask = 0u - tempmask;
             for (int j = 0; j < 32; j++)
             {
                 if ((tempmask & 0x1u) == 0x1u)
                 {
                     break;
                 }
-                tempmask <<= 1;
+                tempmask >>= 1;
             }
             if (tempmask != 1u)
             {
@@ -1267,10 +1267,10 @@ namespace _renrotia
                 control.AutoSize = false;
                 InsertControlPairCategory(tablepanel, label, control, category);
             }
-            control.TextChanged -= EventTextBoxChangeString;
+            control.TextChanged -= EventDelayedForCommit;
             control.Text = value;
             control.BackColor = Color.Empty;
-            control.TextChanged += EventTextBoxChangeString;
+            control.TextChanged += EventDelayedForCommit;
             control.ReadOnly = !writable;
             label.ForeColor = Color.Black;
         }
@@ -1296,10 +1296,10 @@ namespace _renrotia
                 control.AutoSize = false;
                 InsertControlPairCategory(tablepanel, label, control, category);
             }
-            control.TextChanged -= EventTextBoxChangeString;
+            control.TextChanged -= EventDelayedForCommit;
             control.Text = value;
             control.BackColor = Color.Empty;
-            control.TextChanged += EventTextBoxChangeString;
+            control.TextChanged += EventDelayedForCommit;
             control.ReadOnly = !writable;
             label.ForeColor = Color.Black;
         }
