@@ -16,7 +16,7 @@ namespace _renrotia
             this.textMessages.Name = "textMessages";
             this.textMessages.ReadOnly = true;
             this.textMessages.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textMessages.TabIndex = 0;
+            this.textMessages.TabStop = false;
             // 
             // ASCOMMessageForm
             // 

@@ -16,7 +16,7 @@ namespace _renrotia
             this.textDocumentation.Name = "textDocumentation";
             this.textDocumentation.ReadOnly = true;
             this.textDocumentation.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textDocumentation.TabIndex = 0;
+            this.textDocumentation.TabStop = false;
             this.textDocumentation.Text = "The cylaVia Mount Configurator reads and writes the settings of the mount through its ASCOM driver.\r\n" +
                 "\r\n" +
                 "MENUS\r\n" +

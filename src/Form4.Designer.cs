@@ -29,19 +29,19 @@ namespace _renrotia
             // 
             // radioButton1
             // 
-            this.radioButton1.AutoSize = true;
             this.radioButton1.Checked = true;
             this.radioButton1.Location = new System.Drawing.Point(12, 12);
             this.radioButton1.Name = "radioButton1";
+            this.radioButton1.Size = new System.Drawing.Size(200, 20);
             this.radioButton1.TabIndex = 0;
             this.radioButton1.TabStop = true;
             this.radioButton1.Text = "DHCP";
             // 
             // radioButton2
             // 
-            this.radioButton2.AutoSize = true;
             this.radioButton2.Location = new System.Drawing.Point(12, 35);
             this.radioButton2.Name = "radioButton2";
+            this.radioButton2.Size = new System.Drawing.Size(200, 20);
             this.radioButton2.TabIndex = 1;
             this.radioButton2.Text = "Static address";
             // 

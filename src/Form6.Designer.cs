@@ -47,18 +47,18 @@ namespace _renrotia
             // 
             // radioButton1
             // 
-            this.radioButton1.AutoSize = true;
             this.radioButton1.Location = new System.Drawing.Point(110, 38);
             this.radioButton1.Name = "radioButton1";
+            this.radioButton1.Size = new System.Drawing.Size(60, 20);
             this.radioButton1.TabIndex = 1;
             this.radioButton1.Text = "WEP";
             // 
             // radioButton2
             // 
-            this.radioButton2.AutoSize = true;
             this.radioButton2.Checked = true;
             this.radioButton2.Location = new System.Drawing.Point(170, 38);
             this.radioButton2.Name = "radioButton2";
+            this.radioButton2.Size = new System.Drawing.Size(60, 20);
             this.radioButton2.TabIndex = 2;
             this.radioButton2.TabStop = true;
             this.radioButton2.Text = "WPA";

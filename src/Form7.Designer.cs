@@ -76,26 +76,26 @@ namespace _renrotia
             // 
             // radioSecurityOpen
             // 
-            this.radioSecurityOpen.AutoSize = true;
             this.radioSecurityOpen.Location = new System.Drawing.Point(10, 18);
             this.radioSecurityOpen.Name = "radioSecurityOpen";
+            this.radioSecurityOpen.Size = new System.Drawing.Size(60, 20);
             this.radioSecurityOpen.TabIndex = 0;
             this.radioSecurityOpen.Text = "Open";
             // 
             // radioSecurityWEP
             // 
-            this.radioSecurityWEP.AutoSize = true;
             this.radioSecurityWEP.Location = new System.Drawing.Point(90, 18);
             this.radioSecurityWEP.Name = "radioSecurityWEP";
+            this.radioSecurityWEP.Size = new System.Drawing.Size(60, 20);
             this.radioSecurityWEP.TabIndex = 1;
             this.radioSecurityWEP.Text = "WEP";
             // 
             // radioSecurityWPA
             // 
-            this.radioSecurityWPA.AutoSize = true;
             this.radioSecurityWPA.Checked = true;
             this.radioSecurityWPA.Location = new System.Drawing.Point(170, 18);
             this.radioSecurityWPA.Name = "radioSecurityWPA";
+            this.radioSecurityWPA.Size = new System.Drawing.Size(60, 20);
             this.radioSecurityWPA.TabIndex = 2;
             this.radioSecurityWPA.TabStop = true;
             this.radioSecurityWPA.Text = "WPA";
@@ -127,18 +127,18 @@ namespace _renrotia
             // 
             // radioDHCPOFF
             // 
-            this.radioDHCPOFF.AutoSize = true;
             this.radioDHCPOFF.Location = new System.Drawing.Point(10, 18);
             this.radioDHCPOFF.Name = "radioDHCPOFF";
+            this.radioDHCPOFF.Size = new System.Drawing.Size(60, 20);
             this.radioDHCPOFF.TabIndex = 0;
             this.radioDHCPOFF.Text = "DHCP";
             // 
             // radioStaticIP
             // 
-            this.radioStaticIP.AutoSize = true;
             this.radioStaticIP.Checked = true;
             this.radioStaticIP.Location = new System.Drawing.Point(90, 18);
             this.radioStaticIP.Name = "radioStaticIP";
+            this.radioStaticIP.Size = new System.Drawing.Size(120, 20);
             this.radioStaticIP.TabIndex = 1;
             this.radioStaticIP.TabStop = true;
             this.radioStaticIP.Text = "Static address";
