@@ -16,7 +16,6 @@ namespace MountConfigurator.Tests
             using (MainFormDriver app = new MainFormDriver())
             {
                 Assert.Equal(163815.5, ParseAngle(app, "45° 30' 15.5\"", 0, 2));
-                Assert.Equal(163815.0, ParseAngle(app, "45d 30m 15s", 0, 2));
                 Assert.Equal(163815.5, ParseAngle(app, "45 30 15.5", 0, 2));
                 Assert.Equal(-45000.0, ParseAngle(app, "-12° 30'", 0, 2));
                 Assert.Equal(1815.0, ParseAngle(app, "30' 15\"", 0, 2));

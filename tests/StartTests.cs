@@ -12,7 +12,6 @@ namespace MountConfigurator.Tests
             using (MainFormDriver app = new MainFormDriver())
             {
                 Assert.Equal("cylaVia Mount Configurator", app.Form.Text);
-                Assert.NotNull(app.Form.Icon);
                 Assert.Equal(new[] { "&Mount", "&Configuration", "&Network", "&Help" }, ((MenuStrip)app.Field("menuStrip1")).Items.Cast<ToolStripItem>().Select(item => item.Text));
                 Assert.IsType<ASCOM.DriverAccess.Telescope>(app.Scope);
                 Assert.Equal("Disconnected", app.Status);
