@@ -862,6 +862,7 @@ namespace _renrotia
             }
             if (tempmask != 1u)
             {
+                box.BackColor = Color.Salmon;
                 return false;
             }
             box.BackColor = Color.Empty;

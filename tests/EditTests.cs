@@ -50,7 +50,7 @@ namespace MountConfigurator.Tests
         }
 
         [Fact]
-        public void InvalidValues_TurnSalmonOrAreRefusedWhenDue_AndAreNotSent()
+        public void InvalidValues_TurnSalmonNowOrWhenDue_AndAreNotSent()
         {
             using (MainFormDriver app = new MainFormDriver())
             {
@@ -64,6 +64,7 @@ namespace MountConfigurator.Tests
                 Assert.Equal(Color.Salmon, app.Value("Site longitude").BackColor);
 
                 MainFormDriver.PumpUntil(() => app.PendingCommits == 0);
+                Assert.Equal(Color.Salmon, app.Value("Dome controller netmask").BackColor);
                 Assert.Equal("Backyard", app.MountValue("Site name"));
                 Assert.Equal("3", app.MountValue("Slew settle time (s)"));
                 Assert.Equal("-4500", app.MountValue("Site longitude"));
