@@ -345,6 +345,7 @@ namespace _renrotia
                         if (cc == c)
                         {
                             col.Remove(cc);
+                            break;
                         }
                     }
                 }

@@ -67,6 +67,10 @@ namespace MountConfigurator.Tests
                 Assert.False(((TextBox)app.Value("Site name")).ReadOnly);
                 Assert.True(app.Value("User object database").Controls.Cast<Control>().Single(c => c.Text == "Restore data...").Visible);
                 Assert.False(app.Value("PEC correction data").Controls.Cast<Control>().Single(c => c.Text == "Restore data...").Visible);
+
+                Control siteName = app.Value("Site name");
+                app.Table.RemoveControl(siteName);
+                Assert.Equal(-1, app.Table.GetRowFromControl(siteName));
             }
         }
 
