@@ -2406,7 +2406,7 @@ namespace _renrotia
                 mask = myForm7.textMASK.Text;
                 gateway = myForm7.textGW.Text;
 
-                string network_configure_command = ":SWRL0," + escape_comm_string(ESSID) + "," + (WEP ? "WEP" : "WPA") + "," + escape_comm_string(KEY) + ",";
+                string network_configure_command = "SWRL0," + escape_comm_string(ESSID) + "," + (WEP ? "WEP" : "WPA") + "," + escape_comm_string(KEY) + ",";
                 if (DHCP)
                 {
                     network_configure_command += "DHCP";

@@ -119,7 +119,7 @@ namespace ASCOM.tenmicron_mount
 
         public string CommandString(string command)
         {
-            string[] fields = command.TrimStart(':').Split(',');
+            string[] fields = command.Split(',');
             switch (fields[0])
             {
                 case "GIP":
