@@ -160,13 +160,14 @@ namespace _renrotia
                     return false;
                 }
                 FileStream fstream = new FileStream(file_name, FileMode.Create);
-                BinaryWriter wstream = new BinaryWriter(fstream);
-                int length = content.Count();
-                // BinaryWriter.Write(byte[]) writes no length of its own, so the prefix is written
-                // explicitly for LoadBinaryProperty.
-                wstream.Write(length);
-                wstream.Write(content);
-                wstream.Close();
+                using (BinaryWriter wstream = new BinaryWriter(fstream))
+                {
+                    int length = content.Count();
+                    // BinaryWriter.Write(byte[]) writes no length of its own, so the prefix is
+                    // written explicitly for LoadBinaryProperty.
+                    wstream.Write(length);
+                    wstream.Write(content);
+                }
                 return true;
             }
             catch (Exception)
@@ -187,12 +188,14 @@ namespace _renrotia
                 {
                     return false;
                 }
-                BinaryReader rstream = new BinaryReader(fstream);
-                int length = rstream.ReadInt32();
-                // ReadBytes returns fewer bytes than length if the file is shorter. The shorter
-                // array is sent as it is.
-                byte[] content = rstream.ReadBytes(length);
-                rstream.Close();
+                byte[] content;
+                using (BinaryReader rstream = new BinaryReader(fstream))
+                {
+                    int length = rstream.ReadInt32();
+                    // ReadBytes returns fewer bytes than length if the file is shorter. The
+                    // shorter array is sent as it is.
+                    content = rstream.ReadBytes(length);
+                }
                 bool status = tenmicron_interface.SetBinaryProperty(property_name, content);
                 if (!status)
                 {
@@ -316,7 +319,10 @@ namespace _renrotia
             saveFileDialog1.Filter = panel.typeidentifier + " file|*" + panel.typeidentifier;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                SaveBinaryProperty(name, saveFileDialog1.FileName);
+                if (!SaveBinaryProperty(name, saveFileDialog1.FileName))
+                {
+                    MessageBox.Show("Unable to save binary data");
+                }
             }
         }
         private void EventLoadBinaryData(Object sender, EventArgs e)
@@ -339,7 +345,10 @@ namespace _renrotia
             openFileDialog1.Filter = panel.typeidentifier + " file|*" + panel.typeidentifier;
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                LoadBinaryProperty(name, openFileDialog1.FileName);
+                if (!LoadBinaryProperty(name, openFileDialog1.FileName))
+                {
+                    MessageBox.Show("Unable to set binary data");
+                }
             }
         }
         private void EvComboBoxOnOffChangeFlag(Object sender, EventArgs e)

@@ -19,7 +19,7 @@ namespace MountConfigurator.Tests
         }
 
         [Fact]
-        public void BinaryData_IsSavedAsLengthAndBytes_AndSentBackFromSuchAFile()
+        public void BinaryData_IsSavedAsLengthAndBytes_SentBackFromSuchAFile_AndAFailureIsReported()
         {
             using (MainFormDriver app = new MainFormDriver())
             {
@@ -39,6 +39,12 @@ namespace MountConfigurator.Tests
                 byte[] restored;
                 app.Mount.GetBinaryProperty("User object database", out restored);
                 Assert.Equal(new byte[] { 7, 8, 9 }, restored);
+
+                File.WriteAllBytes(path, new byte[] { 3, 0 });
+                app.AnswerMessageBoxes();
+                app.AnswerFileDialog(path);
+                PressRowButton(app, "User object database", "Restore data...");
+                Assert.Equal(new[] { "Unable to set binary data" }, app.MessageBoxes);
             }
         }
 
