@@ -715,7 +715,7 @@ namespace _renrotia
                 digitblock[i] = digitblock[i].Replace(".", decsep);
                 for (int j = 0; j < 10; j++)
                 {
-                    digitblock[i] = digitblock[i].Replace(digits[j], digits[j + 10]);
+                    digitblock[i] = digitblock[i].Replace(digits[j + 10], digits[j]);
                 }
                 // Double.TryParse here uses the current culture. That is why "." was turned into
                 // the culture's decimal separator just above.

@@ -1,3 +1,6 @@
+using System.Globalization;
+using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace MountConfigurator.Tests
@@ -24,6 +27,18 @@ namespace MountConfigurator.Tests
                 Assert.Null(ParseAngle(app, "10' 5", 0, 1));
                 Assert.Null(ParseAngle(app, "12 x", 0, 2));
                 Assert.Null(ParseAngle(app, "", 0, 2));
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                CultureInfo thai = (CultureInfo)new CultureInfo("th-TH").Clone();
+                thai.NumberFormat.NativeDigits = "๐๑๒๓๔๕๖๗๘๙".Select(c => c.ToString()).ToArray();
+                Thread.CurrentThread.CurrentCulture = thai;
+                try
+                {
+                    Assert.Equal(163815.5, ParseAngle(app, "45° 30' 15.5\"", 0, 2));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
                 Assert.Equal("-1h 30m", app.Call("AngleText", -81000.0, 0, 5, 6, false, 0));
                 Assert.Equal("0° 00' 00.05\"", app.Call("AngleText", 0.05, 2, 0, 2, false, 0));
             }
