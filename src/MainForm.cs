@@ -1923,6 +1923,7 @@ namespace _renrotia
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 int n = this.tablepanel.GetRowCount();
                 List<string> l = new List<string>();
@@ -1941,6 +1942,7 @@ namespace _renrotia
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
@@ -1951,6 +1953,7 @@ namespace _renrotia
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 try
                 {
@@ -1958,6 +1961,7 @@ namespace _renrotia
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             catch (Exception)
@@ -2005,7 +2009,7 @@ namespace _renrotia
                     MessageBox.Show("Error opening file");
                     return;
                 }
-                StreamReader stream = new StreamReader(fstream);
+                using (StreamReader stream = new StreamReader(fstream))
                 {
                     // The first line must be the start marker exactly, with no leading whitespace
                     // or byte order mark in the text ReadLine returns.
