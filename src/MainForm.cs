@@ -1620,6 +1620,8 @@ namespace _renrotia
             {
                 this.tablepanel.RemoveRow(0);
             }
+            // A pending write would look for its row after the row is gone.
+            commit_times.Clear();
             tablepanel.ResumeLayout();
         }
 

@@ -75,15 +75,17 @@ namespace MountConfigurator.Tests
         }
 
         [Fact]
-        public void Disconnect_EmptiesTheTable()
+        public void Disconnect_EmptiesTheTable_AndDropsItsPendingWrites()
         {
             using (MainFormDriver app = new MainFormDriver())
             {
                 app.Connect();
+                app.Value("Site name").Text = "Home";
                 app.Click("disconnectToolStripMenuItem");
                 Assert.Equal("Disconnected", app.Status);
                 app.Tick();
                 Assert.Equal(0, app.Table.GetRowCount());
+                MainFormDriver.PumpUntil(() => app.PendingCommits == 0);
                 Assert.False(((ToolStripMenuItem)app.Field("configureLANToolStripMenuItem")).Enabled);
             }
         }
