@@ -474,7 +474,7 @@ namespace _renrotia
             public Double min;
             public Double max;
         }
-        class ComboBoxVelviro: ComboBox 
+        class ComboBoxChoice: ComboBox 
         { 
         }
         class ComboBoxOnOff : ComboBox

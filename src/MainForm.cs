@@ -237,8 +237,8 @@ namespace _renrotia
             {
                 EventComboBoxOnOffCommitFlag(s, e);
             }
-            ComboBoxVelviro velviro = s as ComboBoxVelviro;
-            if (velviro != null)
+            ComboBoxChoice choice = s as ComboBoxChoice;
+            if (choice != null)
             {
                 EventComboBoxCommit(s, e);
             }
@@ -378,7 +378,7 @@ namespace _renrotia
         }
         private void EventComboBoxChange(Object sender, EventArgs e)
         {
-            ComboBoxVelviro combo = sender as ComboBoxVelviro;
+            ComboBoxChoice combo = sender as ComboBoxChoice;
             int row = tablepanel.GetRowFromControl(combo);
             Label label = (Label)tablepanel.GetControlFromPosition(0, row);
             string name = label.Text;
@@ -388,7 +388,7 @@ namespace _renrotia
         }
         private void EventComboBoxCommit(Object sender, EventArgs e)
         {
-            ComboBoxVelviro combo = sender as ComboBoxVelviro;
+            ComboBoxChoice combo = sender as ComboBoxChoice;
             int row = tablepanel.GetRowFromControl(combo);
             Label label = (Label)tablepanel.GetControlFromPosition(0, row);
             string name = label.Text;
@@ -1123,11 +1123,11 @@ namespace _renrotia
         {
             int row = FindTableRow(name);
             Label label;
-            ComboBoxVelviro control;
+            ComboBoxChoice control;
             if (row >= 0)
             {
                 label = (Label)tablepanel.GetControlFromPosition(0, row);
-                control = (ComboBoxVelviro)tablepanel.GetControlFromPosition(1, row);
+                control = (ComboBoxChoice)tablepanel.GetControlFromPosition(1, row);
             }
             else
             {
@@ -1136,7 +1136,7 @@ namespace _renrotia
                 label.TextAlign = ContentAlignment.MiddleLeft;
                 label.Anchor = AnchorStyles.Left;
                 label.Text = name;
-                control = new ComboBoxVelviro();
+                control = new ComboBoxChoice();
                 control.DropDownStyle = ComboBoxStyle.DropDownList;
                 control.Width = 200;
                 InsertControlPairCategory(tablepanel, label, control, category);
@@ -1803,11 +1803,11 @@ namespace _renrotia
                     symbol = "1";
                     value = c2onoff.On ? "1" : "0";
                 }
-                ComboBoxVelviro c2velviro = c2 as ComboBoxVelviro;
-                if (c2velviro != null)
+                ComboBoxChoice c2choice = c2 as ComboBoxChoice;
+                if (c2choice != null)
                 {
                     symbol = "2";
-                    value = escape_comm_string(c2velviro.Text);
+                    value = escape_comm_string(c2choice.Text);
                 }
                 TextBoxWithNumberParameters c2tbnumber = c2 as TextBoxWithNumberParameters;
                 if (c2tbnumber != null)
@@ -2121,20 +2121,20 @@ namespace _renrotia
                         }
                         else if (symbol == "2")
                         {
-                            ComboBoxVelviro c2velviro = c2 as ComboBoxVelviro;
-                            if (c2velviro != null)
+                            ComboBoxChoice c2choice = c2 as ComboBoxChoice;
+                            if (c2choice != null)
                             {
-                                if (c2velviro.Enabled)
+                                if (c2choice.Enabled)
                                 {
-                                    int i = c2velviro.Items.IndexOf(new_value);
+                                    int i = c2choice.Items.IndexOf(new_value);
                                     if (i >= 0)
                                     {
-                                        if (c2velviro.SelectedIndex != i)
+                                        if (c2choice.SelectedIndex != i)
                                         {
-                                            c2velviro.SelectedIndex = i;
+                                            c2choice.SelectedIndex = i;
                                             // A choice is matched by its label text, not by its
                                             // index. It is written at once, without the delay.
-                                            EventComboBoxCommit(c2velviro, new System.EventArgs());
+                                            EventComboBoxCommit(c2choice, new System.EventArgs());
                                         }
                                     }
                                 }

@@ -46,7 +46,7 @@ namespace MountConfigurator.Tests
                 string[,] expected =
                 {
                     { "Dual tracking", "Drive", "ComboBoxOnOff" },
-                    { "Tracking speed", "Drive", "ComboBoxVelviro" },
+                    { "Tracking speed", "Drive", "ComboBoxChoice" },
                     { "Refraction correction", "Local data - Refraction", "ComboBoxOnOff" },
                     { "Dome radius (m)", "Dome", "TextBoxWithNumberParameters" },
                     { "Timezone", "Local data", "TextBoxWithAngleParameters" },
