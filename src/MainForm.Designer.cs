@@ -529,33 +529,5 @@ namespace _renrotia
             }
         }
 #endregion Data type classes
-
-        public class Tuple<T1, T2>
-        {
-            public T1 Item1
-            {
-                get;
-                private set;
-            }
-            public T2 Item2
-            {
-                get;
-                private set;
-            }
-
-            internal Tuple(T1 first, T2 second)
-            {
-                Item1 = first;
-                Item2 = second;
-            }
-        }
-        public static class Tuple
-        {
-            public static Tuple<T1, T2> New<T1, T2>(T1 first, T2 second)
-            {
-                var tuple = new Tuple<T1, T2>(first, second);
-                return tuple;
-            }
-        }
     }
 }
