@@ -11,7 +11,7 @@ namespace _renrotia
         private System.Windows.Forms.Label labelKEY;
         public System.Windows.Forms.TextBox textKEY;
         private System.Windows.Forms.GroupBox groupAddress;
-        public System.Windows.Forms.RadioButton radioDHCPOFF;
+        public System.Windows.Forms.RadioButton radioDHCP;
         private System.Windows.Forms.RadioButton radioStaticIP;
         private System.Windows.Forms.Label labelIP;
         public System.Windows.Forms.TextBox textIP;
@@ -33,7 +33,7 @@ namespace _renrotia
             this.labelKEY = new System.Windows.Forms.Label();
             this.textKEY = new System.Windows.Forms.TextBox();
             this.groupAddress = new System.Windows.Forms.GroupBox();
-            this.radioDHCPOFF = new System.Windows.Forms.RadioButton();
+            this.radioDHCP = new System.Windows.Forms.RadioButton();
             this.radioStaticIP = new System.Windows.Forms.RadioButton();
             this.labelIP = new System.Windows.Forms.Label();
             this.textIP = new System.Windows.Forms.TextBox();
@@ -116,7 +116,7 @@ namespace _renrotia
             // 
             // groupAddress
             // 
-            this.groupAddress.Controls.Add(this.radioDHCPOFF);
+            this.groupAddress.Controls.Add(this.radioDHCP);
             this.groupAddress.Controls.Add(this.radioStaticIP);
             this.groupAddress.Location = new System.Drawing.Point(12, 118);
             this.groupAddress.Name = "groupAddress";
@@ -125,13 +125,13 @@ namespace _renrotia
             this.groupAddress.TabStop = false;
             this.groupAddress.Text = "Address";
             // 
-            // radioDHCPOFF
+            // radioDHCP
             // 
-            this.radioDHCPOFF.Location = new System.Drawing.Point(10, 18);
-            this.radioDHCPOFF.Name = "radioDHCPOFF";
-            this.radioDHCPOFF.Size = new System.Drawing.Size(60, 20);
-            this.radioDHCPOFF.TabIndex = 0;
-            this.radioDHCPOFF.Text = "DHCP";
+            this.radioDHCP.Location = new System.Drawing.Point(10, 18);
+            this.radioDHCP.Name = "radioDHCP";
+            this.radioDHCP.Size = new System.Drawing.Size(60, 20);
+            this.radioDHCP.TabIndex = 0;
+            this.radioDHCP.Text = "DHCP";
             // 
             // radioStaticIP
             // 

@@ -2404,7 +2404,7 @@ namespace _renrotia
                 catch (KeyNotFoundException)
                 {
                 }
-                myForm7.radioDHCPOFF.Checked = DHCP;
+                myForm7.radioDHCP.Checked = DHCP;
                 myForm7.textIP.Text = ip;
                 myForm7.textMASK.Text = mask;
                 myForm7.textGW.Text = gateway;
@@ -2416,7 +2416,7 @@ namespace _renrotia
                 bool WEP = myForm7.radioSecurityWEP.Checked;
                 string ESSID = myForm7.comboESSID.Text;
                 string KEY = myForm7.textKEY.Text;
-                DHCP = myForm7.radioDHCPOFF.Checked;
+                DHCP = myForm7.radioDHCP.Checked;
                 ip = myForm7.textIP.Text;
                 mask = myForm7.textMASK.Text;
                 gateway = myForm7.textGW.Text;

@@ -81,7 +81,7 @@ namespace MountConfigurator.Tests
                 {
                     Assert.Equal(new[] { "Observatory", "Dome", "Guest", "Workshop" }, scan.comboESSID.Items.Cast<string>());
                     Assert.True(scan.radioSecurityWPA.Checked);
-                    Assert.True(scan.radioDHCPOFF.Checked);
+                    Assert.True(scan.radioDHCP.Checked);
                     scan.comboESSID.SelectedIndex = 2;
                     Assert.True(scan.radioSecurityOpen.Checked);
                     scan.comboESSID.SelectedIndex = 1;
