@@ -196,12 +196,7 @@ namespace _renrotia
                     // shorter array is sent as it is.
                     content = rstream.ReadBytes(length);
                 }
-                bool status = tenmicron_interface.SetBinaryProperty(property_name, content);
-                if (!status)
-                {
-                    return false;
-                }
-                return true;
+                return tenmicron_interface.SetBinaryProperty(property_name, content);
             }
             catch (Exception)
             {
@@ -232,38 +227,31 @@ namespace _renrotia
         /// </summary>
         private void commit_object(Object s, EventArgs e)
         {
-            ComboBoxOnOff onoff = s as ComboBoxOnOff;
-            if (onoff != null)
+            if (s is ComboBoxOnOff)
             {
                 EventComboBoxOnOffCommitFlag(s, e);
             }
-            ComboBoxChoice choice = s as ComboBoxChoice;
-            if (choice != null)
+            if (s is ComboBoxChoice)
             {
                 EventComboBoxCommit(s, e);
             }
-            TextBoxWithNumberParameters textbox1 = s as TextBoxWithNumberParameters;
-            if (textbox1 != null)
+            if (s is TextBoxWithNumberParameters)
             {
                 EventTextBoxCommitNumber(s, e);
             }
-            TextBoxWithStringParameters textbox2 = s as TextBoxWithStringParameters;
-            if (textbox2 != null)
+            if (s is TextBoxWithStringParameters)
             {
                 EventTextBoxCommitString(s, e);
             }
-            TextBoxWithIPParameters textbox3 = s as TextBoxWithIPParameters;
-            if (textbox3 != null)
+            if (s is TextBoxWithIPParameters)
             {
                 EventTextBoxCommitIP(s, e);
             }
-            TextBoxWithIPMaskParameters textbox4 = s as TextBoxWithIPMaskParameters;
-            if (textbox4 != null)
+            if (s is TextBoxWithIPMaskParameters)
             {
                 EventTextBoxCommitIPMask(s, e);
             }
-            TextBoxWithAngleParameters textbox5 = s as TextBoxWithAngleParameters;
-            if (textbox5 != null)
+            if (s is TextBoxWithAngleParameters)
             {
                 EventTextBoxCommitAngle(s, e);
             }
@@ -356,8 +344,6 @@ namespace _renrotia
             ComboBoxOnOff combo = sender as ComboBoxOnOff;
             int row = tablepanel.GetRowFromControl(combo);
             Label label = (Label)tablepanel.GetControlFromPosition(0, row);
-            string name = label.Text;
-            bool newvalue = combo.On;
             label.ForeColor = Color.SteelBlue;
             // The SteelBlue label marks a local change. Set*Control turns it black again when the
             // mount's value is next shown.
@@ -381,8 +367,6 @@ namespace _renrotia
             ComboBoxChoice combo = sender as ComboBoxChoice;
             int row = tablepanel.GetRowFromControl(combo);
             Label label = (Label)tablepanel.GetControlFromPosition(0, row);
-            string name = label.Text;
-            int newvalue = combo.SelectedIndex;
             label.ForeColor = Color.SteelBlue;
             register_object_for_commit(sender, e, Environment.TickCount + delay_amount);
         }
@@ -397,8 +381,7 @@ namespace _renrotia
         }
         private void EventTextBoxChangeNumber(Object s, EventArgs a)
         {
-            TextBoxWithNumberParameters b = s as TextBoxWithNumberParameters;
-            if (b != null)
+            if (s is TextBoxWithNumberParameters)
             {
                 if (TextBoxValidateNumber(false, s, a))
                 {
@@ -408,16 +391,14 @@ namespace _renrotia
         }
         private void EventTextBoxCommitNumber(Object s, EventArgs a)
         {
-            TextBoxWithNumberParameters b = s as TextBoxWithNumberParameters;
-            if (b != null)
+            if (s is TextBoxWithNumberParameters)
             {
                 TextBoxValidateNumber(true, s, a);
             }
         }
         private void EventTextBoxChangeAngle(Object s, EventArgs a)
         {
-            TextBoxWithAngleParameters b = s as TextBoxWithAngleParameters;
-            if (b != null)
+            if (s is TextBoxWithAngleParameters)
             {
                 if (TextBoxValidateAngle(false, s, a))
                 {
@@ -427,16 +408,14 @@ namespace _renrotia
         }
         private void EventTextBoxCommitAngle(Object s, EventArgs a)
         {
-            TextBoxWithAngleParameters b = s as TextBoxWithAngleParameters;
-            if (b != null)
+            if (s is TextBoxWithAngleParameters)
             {
                 TextBoxValidateAngle(true, s, a);
             }
         }
         private void EventTextBoxChangeString(Object s, EventArgs a)
         {
-            TextBoxWithStringParameters b = s as TextBoxWithStringParameters;
-            if (b != null)
+            if (s is TextBoxWithStringParameters)
             {
                 if (TextBoxValidateString(false, s, a))
                 {
@@ -446,24 +425,21 @@ namespace _renrotia
         }
         private void EventTextBoxCommitString(Object s, EventArgs a)
         {
-            TextBoxWithStringParameters b = s as TextBoxWithStringParameters;
-            if (b != null)
+            if (s is TextBoxWithStringParameters)
             {
                 TextBoxValidateString(true, s, a);
             }
         }
         private void EventTextBoxCommitIP(Object s, EventArgs a)
         {
-            TextBoxWithIPParameters b = s as TextBoxWithIPParameters;
-            if (b != null)
+            if (s is TextBoxWithIPParameters)
             {
                 TextBoxValidateIP(true, s, a);
             }
         }
         private void EventTextBoxCommitIPMask(Object s, EventArgs a)
         {
-            TextBoxWithIPMaskParameters b = s as TextBoxWithIPMaskParameters;
-            if (b != null)
+            if (s is TextBoxWithIPMaskParameters)
             {
                 TextBoxValidateIPMask(true, s, a);
             }
@@ -484,7 +460,6 @@ namespace _renrotia
         private bool TextBoxValidateNumber(bool commit, Object sender, EventArgs e)
         {
             TextBoxWithNumberParameters box = (TextBoxWithNumberParameters)sender;
-            int decimals = box.decimals;
             Double min = box.min;
             Double max = box.max;
             int row = tablepanel.GetRowFromControl(box);
@@ -606,7 +581,6 @@ namespace _renrotia
             string negative = NumberFormatInfo.CurrentInfo.NegativeSign;
 
             int cursor = 0;
-            int n = s.Length;
 
             // Leading whitespace is skipped. The sign and the first number may also be separated
             // by whitespace.
@@ -738,7 +712,6 @@ namespace _renrotia
         private bool TextBoxValidateAngle(bool commit, Object sender, EventArgs e)
         {
             TextBoxWithAngleParameters box = (TextBoxWithAngleParameters)sender;
-            int decimals = box.decimals;
             int first_element = box.first_element;
             int last_element = box.last_element;
             Double min = box.min;
@@ -1502,8 +1475,7 @@ namespace _renrotia
         {
             try
             {
-                bool is_connected = false;
-                is_connected = scope.Connected;
+                bool is_connected = scope.Connected;
                 connectToolStripMenuItem.Enabled = !is_connected;
                 disconnectToolStripMenuItem.Enabled = is_connected;
                 // Network menus are enabled only while connected and only when the driver reports
@@ -1938,9 +1910,8 @@ namespace _renrotia
                     {
                         try
                         {
-                            string s = v;
-                            l.Add(s);
-                            wstream.Write(s + "\n");
+                            l.Add(v);
+                            wstream.Write(v + "\n");
                         }
                         catch (Exception)
                         {
@@ -2031,8 +2002,7 @@ namespace _renrotia
                         if (line == "&&END&&")
                         {
                             string sum = stream.ReadLine();
-                            string checksum;
-                            checksum = GetEncodedHashForStringList(alllines);
+                            string checksum = GetEncodedHashForStringList(alllines);
                             // Only the first 22 characters of the checksum line are compared,
                             // matching GetEncodedHash.
                             if (sum.Length >= 22 && checksum.Length >= 22 && sum.Substring(0, 22) == checksum.Substring(0, 22))
@@ -2075,8 +2045,7 @@ namespace _renrotia
                     string symbol = tokens[0];
                     string name = tokens[1];
                     string value = tokens[2];
-                    int row;
-                    row = FindTableRow(name);
+                    int row = FindTableRow(name);
                     if (row < 0)
                     {
                         continue;
