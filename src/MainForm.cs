@@ -1891,14 +1891,7 @@ namespace _renrotia
             }
             try
             {
-                try
-                {
-                    wstream.Write("&&START&&\n");
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
+                wstream.Write("&&START&&\n");
                 int n = this.tablepanel.GetRowCount();
                 List<string> l = new List<string>();
                 for (int i = 0; i < n; i++)
@@ -1908,34 +1901,13 @@ namespace _renrotia
                     string v = ControlPairToString(c1, c2);
                     if (v != "")
                     {
-                        try
-                        {
-                            l.Add(v);
-                            wstream.Write(v + "\n");
-                        }
-                        catch (Exception)
-                        {
-                            throw;
-                        }
+                        l.Add(v);
+                        wstream.Write(v + "\n");
                     }
                 }
-                try
-                {
-                    wstream.Write("&&END&&\n");
-                    wstream.Write(GetEncodedHashForStringList(l));
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
-                try
-                {
-                    wstream.Close();
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
+                wstream.Write("&&END&&\n");
+                wstream.Write(GetEncodedHashForStringList(l));
+                wstream.Close();
             }
             catch (Exception)
             {
