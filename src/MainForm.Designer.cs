@@ -338,13 +338,13 @@ namespace _renrotia
             }
             public void RemoveControlFromLists(Control c)
             {
-                foreach (List<Control> col in controls)
+                foreach (List<Control> row in controls)
                 {
-                    foreach (Control cc in col)
+                    foreach (Control cc in row)
                     {
                         if (cc == c)
                         {
-                            col.Remove(cc);
+                            row.Remove(cc);
                             break;
                         }
                     }
@@ -352,13 +352,13 @@ namespace _renrotia
             }
             public int GetRowFromControl(Control c)
             {
-                foreach (List<Control> col in controls)
+                foreach (List<Control> row in controls)
                 {
-                    foreach (Control cc in col)
+                    foreach (Control cc in row)
                     {
                         if (cc == c)
                         {
-                            return controls.IndexOf(col);
+                            return controls.IndexOf(row);
                         }
                     }
                 }
@@ -410,11 +410,11 @@ namespace _renrotia
                 Control c = container as Control;
                 Rectangle rec = c.DisplayRectangle;
                 Point pt = rec.Location;
-                foreach (var column in controls)
+                foreach (var row in controls)
                 {
                     pt.X = rec.X;
                     int row_height = 0;
-                    foreach (var control in column)
+                    foreach (var control in row)
                     {
                         if (control.AutoSize)
                         {
@@ -425,8 +425,7 @@ namespace _renrotia
                             row_height = control.Height + control.Margin.Bottom;
                         }
                     }
-                    int col = 0;
-                    foreach (var control in column)
+                    foreach (var control in row)
                     {
                         Point pt1 = new Point(pt.X, pt.Y + (row_height - control.Height - control.Margin.Bottom) / 2);
                         control.Location = pt1;
@@ -435,7 +434,6 @@ namespace _renrotia
                         {
                             pt.X = this.min_col0_width;
                         }
-                        col = col + 1;
                     }
                     pt.Y += row_height;
                 }
